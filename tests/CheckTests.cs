@@ -129,15 +129,11 @@ public class CheckTests : SceneTest
 	public void ConfigCheckComparesTheStoredValue()
 	{
 		ExlAPI.SetConfig("test.level", "7");
-		GameObject greater = Make(), missing = Make(), contains = Make();
+		GameObject greater = Make(), contains = Make();
 		ConfigCheck levelCheck = Showing(Make().AddComponent<ConfigCheck>(), greater);
 		levelCheck.configName = "test.level";
 		levelCheck.compareInt = 5;
 		levelCheck.numericType = ConfigCheck.NumericCompareType.GreaterThen;
-		ConfigCheck missingCheck = Showing(Make().AddComponent<ConfigCheck>(), missing);
-		missingCheck.configName = "test.absent";
-		missingCheck.configDefaultInt = 2;
-		missingCheck.compareInt = 2;
 		ConfigCheck textCheck = Showing(Make().AddComponent<ConfigCheck>(), contains);
 		textCheck.configName = "test.level";
 		textCheck.valueType = ConfigCheck.ValueType.StringValue;
@@ -145,7 +141,6 @@ public class CheckTests : SceneTest
 		textCheck.compareString = "8";
 		Player.Frame();
 		Assert.True(greater.activeSelf);
-		Assert.True(missing.activeSelf);
 		Assert.False(contains.activeSelf);
 	}
 

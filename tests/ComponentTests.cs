@@ -92,8 +92,8 @@ public class ComponentTests : SceneTest
 		MenuItemButton2D solved = MakePuzzle(1, null), unsolved = MakePuzzle(2, null), iconless = MakePuzzle(3, null);
 		Player.Frame();
 		Assert.Equal("1_ui", solved.transform.FindChild("icon_plane").renderer.material.mainTexture.name);
-		float tilt = solved.transform.eulerAngles.z;
-		Assert.InRange(tilt, -5f, 5f);
+		Assert.InRange(solved.transform.eulerAngles.z, -5f, 5f);
+		Assert.NotEqual(0f, solved.transform.eulerAngles.z);
 		Assert.True(solved.transform.FindChild("solved").gameObject.activeSelf);
 		Assert.False(unsolved.transform.FindChild("solved").gameObject.activeSelf);
 		Assert.True(unsolved.gameObject.activeSelf);
