@@ -274,6 +274,11 @@ namespace UnityEngine
 		public static string loadedLevelName { get; internal set; }
 
 		/// <summary>
+		/// Android, as the build parameters say, unless a host sets otherwise.
+		/// </summary>
+		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
+
+		/// <summary>
 		/// The level loads at the end of the frame.
 		/// </summary>
 		public static void LoadLevel(string name)
@@ -291,6 +296,17 @@ namespace UnityEngine
 		{
 			Debug.Log("Application: opening " + url);
 		}
+	}
+
+	public enum RuntimePlatform
+	{
+		WindowsPlayer,
+		IPhonePlayer,
+		Android,
+		MetroPlayerX86,
+		MetroPlayerX64,
+		MetroPlayerARM,
+		WP8Player,
 	}
 
 	public enum KeyCode

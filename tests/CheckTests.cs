@@ -163,6 +163,20 @@ public class CheckTests : SceneTest
 	}
 
 	[Fact]
+	public void PlatformCheckReadsTheFlagOfThePlatformItRunsOn()
+	{
+		GameObject target = Make();
+		PlatformCheck check = Showing(Make().AddComponent<PlatformCheck>(), target);
+		check.iOS = false;
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		Player.Frame();
+		Assert.False(target.activeSelf);
+		Application.platform = RuntimePlatform.Android;
+		Player.Frame();
+		Assert.True(target.activeSelf);
+	}
+
+	[Fact]
 	public void BackButtonCheckActsWhenEscapeIsReleased()
 	{
 		Pinging(Make().AddComponent<BackButtonCheck>());

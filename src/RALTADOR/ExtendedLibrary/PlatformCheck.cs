@@ -12,8 +12,16 @@ namespace RALTADOR.ExtendedLibrary
 		protected override void CheckCondition()
 		{
 			bool show = false;
-			// Only the Android flag is consulted; the other platform flags have no effect.
-			if(Android)show = true;
+			switch(Application.platform)
+			{
+			case RuntimePlatform.IPhonePlayer: show = iOS; break;
+			case RuntimePlatform.Android: show = Android; break;
+			case RuntimePlatform.WP8Player: show = WindowsPhone; break;
+			case RuntimePlatform.WindowsPlayer:
+			case RuntimePlatform.MetroPlayerX86:
+			case RuntimePlatform.MetroPlayerX64:
+			case RuntimePlatform.MetroPlayerARM: show = Windows; break;
+			}
 			TriggerActivation(show);
 		}
 	}

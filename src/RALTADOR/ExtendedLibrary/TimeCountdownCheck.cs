@@ -56,6 +56,7 @@ namespace RALTADOR.ExtendedLibrary
 				{
 					float delta = UnityEngine.Time.time - _timeLastCheck;
 					_timeCount -= delta;
+					if(_timeCount < 0.0f) _timeCount = 0.0f;
 					_timeLastCheck = UnityEngine.Time.time;
 				}
 			}
@@ -71,8 +72,7 @@ namespace RALTADOR.ExtendedLibrary
 			
 			if(bindTimeString)
 			{
-				// Example: 125.7 seconds gives m=2, s=5, shown as "2:05"; negative counts are
-				// clamped earlier to 0 at the next poll.
+				// Example: 125.7 seconds gives m=2, s=5, shown as "2:05"; the count never goes below 0.
 				int m = (int)(_timeCount / 60);
 				int s = m > 0 ? (int)(_timeCount - m*60) : (int)_timeCount;
 				string timeString = m+":";
